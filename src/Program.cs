@@ -19,6 +19,10 @@ namespace DisplayControlAutoRun
             {
                 Process.Start(Environment.CurrentDirectory + "\\BRIVERIA Taichi Display Control.exe");
             }
+            else
+            {
+                Console.Error.WriteLine(comprehensiveMessage);
+            }
         }
 
         public static bool SetAutoRun(string filePath, string taskXMLPath, string keyStr, string taskName, ref string errorMessage)
@@ -29,8 +33,11 @@ namespace DisplayControlAutoRun
             {
                 try
                 {
-                    StreamReader sr = new StreamReader(Environment.CurrentDirectory + "\\" + taskXMLPath);
-                    string xmlstr = sr.ReadToEnd();
+                    string xmlstr;
+                    using (StreamReader sr = new StreamReader(Environment.CurrentDirectory + "\\" + taskXMLPath))
+                    {
+                        xmlstr = sr.ReadToEnd();
+                    }
                     // Every occurrence of keyStr in the template is replaced, so the key must
                     // appear only where the executable path belongs.
                     xmlstr = xmlstr.Replace(keyStr, filePath);
